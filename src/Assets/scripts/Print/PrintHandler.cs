@@ -260,13 +260,11 @@ namespace Assets.scripts.Print
             popupMsg.ShowPopup(Static_PrinterVariable.ErrorByCode(var1), Utility.ErrorSeverity.Danger);
         }
         /// <summary>
-        /// The event is identified by parsing its ToString result; if parsing fails errorCode stays
-        /// 0 and nothing is shown unless CONTEXT_ERROR equals 0.
+        /// The event is identified by its Event code; only CONTEXT_ERROR is shown.
         /// </summary>
         public void onEvent(PrinterEvent var1)
         {
-            int errorCode = 0;
-            Int32.TryParse(var1.ToString(), out errorCode);
+            int errorCode = var1.Event;
             if (errorCode == CONTEXT_ERROR)
             {
                 Static_PrinterVariable.HasError = true;

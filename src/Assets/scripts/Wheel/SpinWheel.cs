@@ -148,7 +148,7 @@ namespace Assets.scripts.Wheel
                 RouletteBall.GetComponent<RectTransform>().sizeDelta = BallOriginalSize;
                 // The shrink shapes the ball's height by RltBallAnimation. If a shrink is already
                 // running, this call does nothing, but the size set just above still applies.
-                StartCoroutine(scaleOverTime(RouletteBall, BallOriginalSize - new Vector2(0, HeightReduceRltBall), RotateTotalAngle));
+                StartCoroutine(scaleOverTime(RouletteBall, BallOriginalSize - new Vector2(0, HeightReduceRltBall), Time_Rotation));
             }
 
             if (wheelStyle == WheelStyle.SplitSlot || wheelStyle == WheelStyle.IndividualSlot)
