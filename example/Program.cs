@@ -29,13 +29,13 @@ namespace Example
             var start = Scenes.Open<startpageScript>();
             Console.WriteLine("Start page open: the secured store is set up");
             start.Script.OnSystemError_Handler(ErrorCategory.Update);
-            Show("Update error", start.PopupText);
+            Console.WriteLine($"Update error: scene {SceneManager.GetActiveScene().name}, error box shown: {start.ErrorBox.gameObject.activeSelf}");
 
             SceneManager.LoadScene(Static_FixedVariable.SceneName_Home);
             start = Scenes.Open<startpageScript>();
             start.Script.BtnClick_OnCloseUpdate();
             Show("Close on the update box", start.PopupText);
-            Console.WriteLine("Error box shown: " + start.ErrorBox.gameObject.activeSelf);
+            Console.WriteLine("  error box shown: " + start.ErrorBox.gameObject.activeSelf);
 
             start.Script.PlayButtonClick();
             Show("Play", start.PopupText);
@@ -100,7 +100,7 @@ namespace Example
             Console.WriteLine("--- Result wheel");
             var roulette = Scenes.OpenWheel(SpinWheel.WheelStyle.RouletteWheel, GameType.GM_AR);
             Scenes.Spin(roulette, "00");
-            Console.WriteLine($"Roulette: ball at {roulette.Ball.transform.eulerAngles.z - roulette.Wheel.transform.eulerAngles.z:0}° to the wheel, ball size {roulette.Ball.GetComponent<RectTransform>().sizeDelta}, preview {roulette.PreviewResult.text} {roulette.PreviewResult.color} {roulette.PreviewDrawTime.text}");
+            Console.WriteLine($"Roulette: ball at {(roulette.Ball.transform.eulerAngles.z - roulette.Wheel.transform.eulerAngles.z + 360) % 360:0}° to the wheel, ball size {roulette.Ball.GetComponent<RectTransform>().sizeDelta}, preview {roulette.PreviewResult.text} {roulette.PreviewResult.color} {roulette.PreviewDrawTime.text}");
 
             var triple = Scenes.OpenWheel(SpinWheel.WheelStyle.TripleWheel, GameType.GM_TCA);
             Scenes.Spin(triple, "123");

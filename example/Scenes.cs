@@ -23,6 +23,7 @@ namespace Example
     {
         public SpinWheel Wheel;
         public GameObject Ball, Slot1, Slot2, SlotX;
+        public RoulettePreview Preview;
         public Text PreviewResult, PreviewMultiply, PreviewDrawTime;
         public Text[] Highlights;
         public readonly List<string> Events = new List<string>();
@@ -89,7 +90,7 @@ namespace Example
             events.OnNoResultFoundError.AddListener(() => Log(scene, "no result found"));
             events.OnResultSpinCompleted.AddListener(() => Log(scene, "result spin completed"));
 
-            var preview = new GameObject("RltPreviewBoard").AddComponent<RoulettePreview>();
+            var preview = scene.Preview = new GameObject("RltPreviewBoard").AddComponent<RoulettePreview>();
             EngineHost.SetField(preview, "ResultText", scene.PreviewResult = NewText("Result"));
             EngineHost.SetField(preview, "MultiplyText", scene.PreviewMultiply = NewText("Multiply"));
             EngineHost.SetField(preview, "DrawTimeText", scene.PreviewDrawTime = NewText("DrawTime"));

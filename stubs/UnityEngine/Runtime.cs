@@ -91,6 +91,5 @@ namespace UnityEngine.UI
 
     public class Image : MonoBehaviour
     {
-        public Color color { get; set; } = Color.white;
     }
 }

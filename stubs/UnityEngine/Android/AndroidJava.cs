@@ -50,11 +50,8 @@ namespace UnityEngine
     /// <summary>The C# side of a Java interface; the Java side calls its methods by name.</summary>
     public class AndroidJavaProxy
     {
-        public readonly string javaInterface;
-
         public AndroidJavaProxy(string javaInterface)
         {
-            this.javaInterface = javaInterface;
         }
 
         public void Invoke(string methodName, object[] args)
