@@ -11,6 +11,7 @@ namespace TinyG.PrintBlueToothPlugin
 {
     public class AndroidPrintWrapper
     {
+        const string TimeFormat = "dd-MM-yy hh:mm tt";
         PrinterCallback callback;
         string connectedAddress;
 
@@ -38,7 +39,7 @@ namespace TinyG.PrintBlueToothPlugin
 
         public void PrintTicket(string brandName, string terminalName, string drawName, int gameID, DateTime drawTime, DateTime ticketTime, decimal totalPoint, List<PrintItems> items, string barcode, string logo, bool duplicate, bool doubleRow)
         {
-            var lines = new List<string> { "Draw: " + drawName, "Game ID: " + gameID, "Draw Time: " + drawTime.ToString("dd-MM-yy hh:mm tt"), "Ticket Time: " + ticketTime.ToString("dd-MM-yy hh:mm tt"), "Total Point: " + totalPoint };
+            var lines = new List<string> { "Draw: " + drawName, "Game ID: " + gameID, "Draw Time: " + drawTime.ToString(TimeFormat), "Ticket Time: " + ticketTime.ToString(TimeFormat), "Total Point: " + totalPoint };
             var perLine = doubleRow ? 2 : 1;
             for (int i = 0; i < items.Count; i += perLine)
             {
@@ -54,21 +55,21 @@ namespace TinyG.PrintBlueToothPlugin
 
         public void PrintCancel(string brandName, string terminalName, string drawName, int ticketID, int gameID, DateTime drawTime, decimal playPoint, DateTime cancelTime, string logo)
         {
-            Print(logo, brandName, "CANCEL RECEIPT", terminalName, "Draw: " + drawName, "Ticket ID: " + ticketID, "Game ID: " + gameID, "Draw Time: " + drawTime.ToString("dd-MM-yy hh:mm tt"),
-                "Play Point: " + playPoint, "Cancel Time: " + cancelTime.ToString("dd-MM-yy hh:mm tt"));
+            Print(logo, brandName, "CANCEL RECEIPT", terminalName, "Draw: " + drawName, "Ticket ID: " + ticketID, "Game ID: " + gameID, "Draw Time: " + drawTime.ToString(TimeFormat),
+                "Play Point: " + playPoint, "Cancel Time: " + cancelTime.ToString(TimeFormat));
         }
 
         public void PrintClaim(string brandName, string terminalName, string drawName, int ticketID, int gameID, DateTime drawTime, decimal playPoint, decimal claimPoint, DateTime claimTime, string logo)
         {
-            Print(logo, brandName, "CLAIM RECEIPT", terminalName, "Draw: " + drawName, "Ticket ID: " + ticketID, "Game ID: " + gameID, "Draw Time: " + drawTime.ToString("dd-MM-yy hh:mm tt"),
-                "Play Point: " + playPoint, "Claim Point: " + claimPoint, "Claim Time: " + claimTime.ToString("dd-MM-yy hh:mm tt"));
+            Print(logo, brandName, "CLAIM RECEIPT", terminalName, "Draw: " + drawName, "Ticket ID: " + ticketID, "Game ID: " + gameID, "Draw Time: " + drawTime.ToString(TimeFormat),
+                "Play Point: " + playPoint, "Claim Point: " + claimPoint, "Claim Time: " + claimTime.ToString(TimeFormat));
         }
 
         public void PrintSaleReport(string brandName, string retailerCode, string retailerName, DateTime dateFrom, DateTime dateTo, decimal totalSalePoint, decimal totalClaimPoint, decimal totalCommiPoint, decimal totalBonusPoint, decimal totalNTP, DateTime reportTime, string logo)
         {
             Print(logo, brandName, "RETAILER SALE REPORT", retailerCode, "Retailer Name: " + retailerName, "Date From: " + dateFrom.ToString("dd-MM-yyyy"), "Date To: " + dateTo.ToString("dd-MM-yyyy"),
                 "Total Sale Point: " + totalSalePoint, "Total Claim Point: " + totalClaimPoint, "Total Commi Point: " + totalCommiPoint, "Total Bonus Point: " + totalBonusPoint,
-                "Total NTP: " + totalNTP, "Report Time: " + reportTime.ToString("dd-MM-yy hh:mm tt"));
+                "Total NTP: " + totalNTP, "Report Time: " + reportTime.ToString(TimeFormat));
         }
 
         public void TestPrint(string brandName) => Print(string.Empty, brandName, "TEST PRINT", string.Empty);
