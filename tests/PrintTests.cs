@@ -47,6 +47,13 @@ namespace Tests
             return Scenes.OpenPrinter(out popup);
         }
 
+        /// <summary>The callback proxy that a wrapper hands to the Java side.</summary>
+        static AndroidJavaProxy Proxy(PrintHandler printer, string wrapperField, string proxyField)
+        {
+            var wrapper = typeof(PrintHandler).GetField(wrapperField, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(printer);
+            return (AndroidJavaProxy)wrapper.GetType().GetField(proxyField, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(wrapper);
+        }
+
         static void PrintAll(PrintHandler printer, int items = 5, bool doubleRow = true)
         {
             var time = new DateTime(2026, 12, 14, 18, 30, 0);
@@ -143,7 +150,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Usb_UnattachedIdCannotConnect()
+        public void Usb_UnattachedIdCannotConnect_ThenTriesAgain()
         {
             var printer = Open("1");
             printer.SavePrinterAddress("Other#9", "Other");
@@ -153,6 +160,14 @@ namespace Tests
             printer.TestPrint();
             Assert.Equal("USB not prepared.", popup.text);
             Assert.Equal(string.Empty, paper.ToString());
+
+            // After the error, saving a printer again and reconnecting both try anew.
+            printer.SavePrinterAddress("USB-80#7", "USB-80");
+            Assert.Equal("USB-80 printer connected.", popup.text);
+            printer.SavePrinterAddress("Other#9", "Other");
+            PrinterConnectorUSB.Attached.Add(new PrinterConnectorUSB.Device { Id = 9, Name = "Other" });
+            printer.ConnectPrinter();
+            Assert.Equal("Other printer connected.", popup.text);
         }
 
         [Fact]
@@ -171,7 +186,9 @@ namespace Tests
             Assert.False(Static_PrinterVariable.IsConnected || Static_PrinterVariable.HasError);
             Assert.Equal(Color.red, popup.color);
 
-            printer.onEvent(new PrinterEvent(Static_PrinterVariable.CONTEXT_ERROR, null));
+            // The printer library fires its event through the proxy as a Java object.
+            var javaEvent = new AndroidJavaObject("com.example.hoinprinterlib.module.PrinterEvent", Static_PrinterVariable.CONTEXT_ERROR, null);
+            Proxy(printer, "androidPrintWrapper", "callback").Invoke("onEvent", new object[] { javaEvent });
             Assert.True(Static_PrinterVariable.HasError);
             Assert.Equal("Printer context error.", popup.text);
         }
@@ -181,8 +198,7 @@ namespace Tests
         {
             var printer = Open("1");
             printer.SavePrinterAddress("USB-80#7", "USB-80");
-            var wrapper = typeof(PrintHandler).GetField("thermalUSBPrintWrapper", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(printer);
-            var java = (AndroidJavaProxy)wrapper.GetType().GetField("pluginCallback", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(wrapper);
+            var java = Proxy(printer, "thermalUSBPrintWrapper", "pluginCallback");
 
             java.Invoke("OnUSBDettack", new object[0]);
             Assert.Equal("Printer detached.", popup.text);

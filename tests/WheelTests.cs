@@ -24,6 +24,8 @@ namespace Tests
 
         static float[] Reels(WheelScene scene) => new[] { Reel(scene.Slot1), Reel(scene.Slot2), Reel(scene.SlotX) };
 
+        static float[] ReelPositions(WheelScene scene) => new[] { scene.Slot1, scene.Slot2, scene.SlotX }.Select(x => x.transform.localPosition.y).ToArray();
+
         // Single and Double wheels need seven seconds between the result and the stop to reach any angle.
         [Theory]
         [InlineData(Style.SingleWheel, GameType.GM_9, "7", new float[] { 252 }, "7", "", "")]
@@ -60,6 +62,23 @@ namespace Tests
             Assert.Equal(9, (Angle(scene.Ball) - Angle(scene.Wheel) + 360) % 360, 2);
         }
 
+        [Fact]
+        public void Spin_RouletteBallShrinksTheSameAfterTheWheelIsReEnabled()
+        {
+            var scene = Scenes.OpenWheel(Style.RouletteWheel, GameType.GM_AR);
+            // The wheel's screen is left and opened again, once after a spin and once during one.
+            Scenes.Spin(scene, "00");
+            scene.Wheel.gameObject.SetActive(false);
+            scene.Wheel.gameObject.SetActive(true);
+            scene.Wheel.StartSpin();
+            EngineHost.Step(Scenes.Frame, 60);
+            scene.Wheel.gameObject.SetActive(false);
+            scene.Wheel.gameObject.SetActive(true);
+            Scenes.Spin(scene, "00");
+
+            Assert.Equal(new Vector2(40, 30), scene.Ball.GetComponent<RectTransform>().sizeDelta);
+        }
+
         [Theory]
         [InlineData(Style.IndividualSlot, GameType.GM_9, "7", "3X", new float[] { 252, 252, 72 })]
         [InlineData(Style.SplitSlot, GameType.GM_ER, "1025", "10X", new float[] { 97, 243, 324 })]
@@ -71,6 +90,11 @@ namespace Tests
             Assert.Equal(reels, Reels(scene));
             Assert.Equal(result, scene.PreviewResult.text);
             Assert.Equal(multiply, scene.PreviewMultiply.text);
+
+            // The reels rest where the last result puts them.
+            var last = Scenes.OpenWheel(style, game);
+            last.Wheel.SetLastResult(result, multiply);
+            Assert.Equal(ReelPositions(last), ReelPositions(scene));
         }
 
         [Fact]

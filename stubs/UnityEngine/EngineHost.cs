@@ -12,6 +12,7 @@ namespace UnityEngine
 
         class Routine
         {
+            public MonoBehaviour Owner;
             public IEnumerator Body;
             public float Wait;
         }
@@ -33,13 +34,19 @@ namespace UnityEngine
         }
 
         /// <summary>Runs the coroutine to its first yield at once; later frames resume it.</summary>
-        internal static void StartCoroutine(IEnumerator body)
+        internal static void StartCoroutine(MonoBehaviour owner, IEnumerator body)
         {
-            var routine = new Routine { Body = body };
+            var routine = new Routine { Owner = owner, Body = body };
             if (Resume(routine))
             {
                 routines.Add(routine);
             }
+        }
+
+        /// <summary>Drops the behaviour's coroutines, as Unity does when its object is deactivated.</summary>
+        internal static void StopCoroutines(MonoBehaviour owner)
+        {
+            routines.RemoveAll(routine => routine.Owner == owner);
         }
 
         static bool Resume(Routine routine)

@@ -33,7 +33,7 @@ namespace UnityEngine
 
     public class MonoBehaviour : Behaviour
     {
-        public void StartCoroutine(IEnumerator routine) => EngineHost.StartCoroutine(routine);
+        public void StartCoroutine(IEnumerator routine) => EngineHost.StartCoroutine(this, routine);
     }
 
     public class Transform : Component
@@ -120,6 +120,13 @@ namespace UnityEngine
                 foreach (var behaviour in components.OfType<MonoBehaviour>().Where(b => b.enabled))
                 {
                     EngineHost.Send(behaviour, "OnEnable");
+                }
+            }
+            if (!value)
+            {
+                foreach (var behaviour in components.OfType<MonoBehaviour>())
+                {
+                    EngineHost.StopCoroutines(behaviour);
                 }
             }
         }

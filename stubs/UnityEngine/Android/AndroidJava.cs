@@ -36,6 +36,11 @@ namespace UnityEngine
             return (ReturnType)javaClass.InvokeMember(methodName, Members | BindingFlags.InvokeMethod, null, javaObject, args);
         }
 
+        public FieldType Get<FieldType>(string fieldName)
+        {
+            return (FieldType)javaClass.GetField(fieldName).GetValue(javaObject);
+        }
+
         public FieldType GetStatic<FieldType>(string fieldName)
         {
             return (FieldType)javaClass.InvokeMember(fieldName, Members | BindingFlags.GetField | BindingFlags.GetProperty, null, null, null);

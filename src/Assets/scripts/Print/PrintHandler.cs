@@ -161,7 +161,8 @@ namespace Assets.scripts.Print
         /// <summary>
         /// In network mode the wrapper is destroyed and re-initialised before connecting so the new
         /// saved address is picked up; the USB wrapper reads the address from prefs at connect
-        /// time.
+        /// time, and its wrapper is destroyed first to clear an earlier error, which would block
+        /// the connect.
         /// </summary>
         public void SavePrinterAddress(string printerAddress, string printerName)
         {
@@ -178,6 +179,7 @@ namespace Assets.scripts.Print
             else
             {
                 thermalUSBPrintWrapper.SavePrinterAddress(printerAddress, printerName);
+                thermalUSBPrintWrapper.Destroy();
                 thermalUSBPrintWrapper.ConnectPrinter();
             }
         }
@@ -231,6 +233,8 @@ namespace Assets.scripts.Print
                     return;
                 }
 
+                // Clears an earlier error, which would block the attempt.
+                thermalUSBPrintWrapper.Destroy();
                 thermalUSBPrintWrapper.ConnectPrinter();
             }
         }

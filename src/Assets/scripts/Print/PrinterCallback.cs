@@ -5,7 +5,8 @@ namespace Assets.scripts.Print
 {
     /// <summary>
     /// Bridges the Java printer library's callback interface to C# delegates; the Java side invokes
-    /// onState, onError and onEvent by name, so these method names and signatures must not change.
+    /// onState, onError and onEvent by name, with its event as a Java object, so these method
+    /// names and signatures must not change.
     /// </summary>
     public class PrinterCallback : AndroidJavaProxy
     {
@@ -41,11 +42,11 @@ namespace Assets.scripts.Print
             }
         }
 
-        public void onEvent(PrinterEvent var1)
+        public void onEvent(AndroidJavaObject var1)
         {
             if (actionOnEvent != null)
             {
-                actionOnEvent(var1);
+                actionOnEvent(new PrinterEvent(var1.Get<int>("Event"), var1.Get<AndroidJavaObject>("Object")));
             }
         }
     }

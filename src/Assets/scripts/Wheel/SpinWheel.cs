@@ -94,12 +94,13 @@ namespace Assets.scripts.Wheel
         /// </summary>
         bool bool_ShowHighlighter_1, bool_ShowHighlighter_2, bool_ShowHighlighter_3;
         /// <summary>
-        /// Runs again on every enable, so the spin state, the derived angles and the ball size are
-        /// reset each time.
+        /// Runs again on every enable, so the spin and shrink state and the derived angles are reset
+        /// each time; the ball size is taken on the first enable only.
         /// </summary>
         void OnEnable()
         {
             _IsSpin = false;
+            isScaling = false;
             audioSource = GetComponent<AudioSource>();
             MainAudioClip = audioSource.clip;
             // Must be set before any spin, because both spin phases and the ball shrink depend on
@@ -108,7 +109,7 @@ namespace Assets.scripts.Wheel
             // Stop times for the earlier wheels, so they halt one after another, 2 seconds apart.
             Time_Rotation_2nd = Time_Rotation - 2f;
             Time_Rotation_3rd = Time_Rotation - 4f;
-            if (wheelStyle == WheelStyle.RouletteWheel)
+            if (wheelStyle == WheelStyle.RouletteWheel && BallOriginalSize == Vector2.zero)
             {
                 // Taken once as the full ball size. Every later spin resets to it and shrinks from
                 // it, so it must be read before any shrink runs.
@@ -250,9 +251,9 @@ namespace Assets.scripts.Wheel
                 case WheelStyle.IndividualSlot:
                 case WheelStyle.SplitSlot:
                     // Each reel starts half of its total travel below zero. With SlotImageLength
-                    // 100 and 10 turns, that is -180000, and it travels 360000.
-                    startAngle = (SlotImageLength * RotateTotalAngle / 2) * -1;
-                    stopAngle = SlotImageLength * RotateTotalAngle;
+                    // 100 and 10 turns, that is -500, and it travels 1000.
+                    startAngle = (SlotImageLength * NoOfRotation / 2) * -1;
+                    stopAngle = SlotImageLength * NoOfRotation;
                     StartAngleSecondWheel = startAngle;
                     StopAngleSecondWheel = stopAngle;
                     StartAngleThirdWheel = startAngle;
@@ -459,7 +460,7 @@ namespace Assets.scripts.Wheel
                         SecondWheel.transform.eulerAngles = new Vector3(0, 0, StartAngleSecondWheel + secondAngle2);
                         var thirdAngle2 = StopAngleThirdWheel * WheelAnimationCurve.Evaluate(timer / Time_Rotation);
                         ThirdWheel.transform.eulerAngles = new Vector3(0, 0, StartAngleThirdWheel + thirdAngle2);
-                        if ((timer >= Time_Rotation) && !bool_ShowHighlighter_3)
+                        if ((timer >= Time_Rotation_3rd) && !bool_ShowHighlighter_3)
                         {
                             ShowSelector_3(Result, wheelStyle);
                         }
@@ -467,7 +468,7 @@ namespace Assets.scripts.Wheel
                         {
                             ShowSelector_2(Result, wheelStyle);
                         }
-                        if ((timer >= Time_Rotation_3rd) && !bool_ShowHighlighter_1)
+                        if ((timer >= Time_Rotation) && !bool_ShowHighlighter_1)
                         {
                             ShowSelector_1(Result, wheelStyle);
                         }
@@ -657,7 +658,7 @@ namespace Assets.scripts.Wheel
         }
 
         /// <summary>
-        /// Shows the highlight for the wheel that stops at the first threshold. Only the Single,
+        /// Shows the highlight for the wheel that stops last, at Time_Rotation. Only the Single,
         /// Double and Triple styles set text. For Double and Triple, result must have enough
         /// characters for its Substring.
         /// </summary>
