@@ -243,32 +243,32 @@ namespace Assets.scripts.Print
         /// Codes outside the connected and disconnected sets leave the flags unchanged and show
         /// nothing.
         /// </summary>
-        public void onState(int var1)
+        public void onState(int state)
         {
-            if (var1 == BT_STATE_CONNECTED || var1 == USB_STATE_CONNECTED || var1 == WIFI_STATE_CONNECTED)
+            if (state == BT_STATE_CONNECTED || state == USB_STATE_CONNECTED || state == WIFI_STATE_CONNECTED)
             {
                 Static_PrinterVariable.IsConnected = true;
                 Static_PrinterVariable.HasError = false;
-                popupMsg.ShowPopup(Static_PrinterVariable.StatusByCode(var1), Utility.ErrorSeverity.Success);
+                popupMsg.ShowPopup(Static_PrinterVariable.StatusByCode(state), Utility.ErrorSeverity.Success);
             }
-            if (var1 == BT_STATE_DISCONNECTED || var1 == USB_STATE_DISCONNECTED || var1 == WIFI_STATE_DISCONNECTED)
+            if (state == BT_STATE_DISCONNECTED || state == USB_STATE_DISCONNECTED || state == WIFI_STATE_DISCONNECTED)
             {
                 Static_PrinterVariable.IsConnected = false;
                 Static_PrinterVariable.HasError = false;
-                popupMsg.ShowPopup(Static_PrinterVariable.StatusByCode(var1), Utility.ErrorSeverity.Danger);
+                popupMsg.ShowPopup(Static_PrinterVariable.StatusByCode(state), Utility.ErrorSeverity.Danger);
             }
         }
-        public void onError(int var1)
+        public void onError(int errorCode)
         {
             Static_PrinterVariable.HasError = true;
-            popupMsg.ShowPopup(Static_PrinterVariable.ErrorByCode(var1), Utility.ErrorSeverity.Danger);
+            popupMsg.ShowPopup(Static_PrinterVariable.ErrorByCode(errorCode), Utility.ErrorSeverity.Danger);
         }
         /// <summary>
         /// The event is identified by its Event code; only CONTEXT_ERROR is shown.
         /// </summary>
-        public void onEvent(PrinterEvent var1)
+        public void onEvent(PrinterEvent printerEvent)
         {
-            int errorCode = var1.Event;
+            int errorCode = printerEvent.Event;
             if (errorCode == CONTEXT_ERROR)
             {
                 Static_PrinterVariable.HasError = true;

@@ -26,27 +26,27 @@ namespace Assets.scripts.Print
         /// Each handler is a no-op when its delegate is null, so a caller may pass null for events
         /// it ignores.
         /// </summary>
-        public void onState(int var1)
+        public void onState(int state)
         {
             if (actionOnState != null)
             {
-                actionOnState(var1);
+                actionOnState(state);
             }
         }
 
-        public void onError(int var1)
+        public void onError(int errorCode)
         {
             if (actionOnError != null)
             {
-                actionOnError(var1);
+                actionOnError(errorCode);
             }
         }
 
-        public void onEvent(AndroidJavaObject var1)
+        public void onEvent(AndroidJavaObject printerEvent)
         {
             if (actionOnEvent != null)
             {
-                actionOnEvent(new PrinterEvent(var1.Get<int>("Event"), var1.Get<AndroidJavaObject>("Object")));
+                actionOnEvent(new PrinterEvent(printerEvent.Get<int>("Event"), printerEvent.Get<AndroidJavaObject>("Object")));
             }
         }
     }
