@@ -72,7 +72,6 @@ namespace UnityEngine
         public string name;
         public bool activeSelf { get; private set; } = true;
         public Transform transform { get; }
-        public GameObject gameObject => this;
 
         /// <summary>Every object stands in a UI scene, so its transform is a RectTransform.</summary>
         public GameObject(string name)

@@ -125,7 +125,7 @@ namespace Assets.scripts.Wheel
                 // Ball and wheel share the same rate and direction, so their relative angle, which
                 // is the shown result, never changes.
                 RouletteBall.transform.Rotate(0, 0, -50 * Time.deltaTime, Space.Self);
-                transform.transform.Rotate(0, 0, -50 * Time.deltaTime, Space.Self);
+                transform.Rotate(0, 0, -50 * Time.deltaTime, Space.Self);
             }
         }
         /// <summary>
@@ -145,7 +145,7 @@ namespace Assets.scripts.Wheel
                 }
                 // Stops the idle turning so it does not fight the spin animation.
                 RouletteRotateAlways = false;
-                RouletteBall.gameObject.SetActive(true);
+                RouletteBall.SetActive(true);
                 RouletteBall.GetComponent<RectTransform>().sizeDelta = BallOriginalSize;
                 // The shrink shapes the ball's height by RltBallAnimation. If a shrink is already
                 // running, this call does nothing, but the size set just above still applies.
@@ -172,7 +172,7 @@ namespace Assets.scripts.Wheel
                     RltPreviewBoard.HidePreview();
                 }
                 RouletteRotateAlways = false;
-                RouletteBall.gameObject.SetActive(false);
+                RouletteBall.SetActive(false);
             }
         }
         bool isScaling = false;
