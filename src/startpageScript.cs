@@ -19,7 +19,7 @@ public class startpageScript : MonoBehaviour
     {
         // Runs once before any button can be pressed, so the secured preference store is set up
         // with the shared pass and salt before later scenes read or write keys through it.
-        ZPlayerPrefs.Initialize(Static.Static_SettingsVariable.ZPlayerPrefabPass, Static.Static_SettingsVariable.ZPlayerPrefabSalt);
+        ZPlayerPrefs.Initialize(Static.Static_SettingsVariable.ZPlayerPrefsPass, Static.Static_SettingsVariable.ZPlayerPrefsSalt);
     }
     #endregion
     #region ButtonEvents

@@ -6,7 +6,7 @@ namespace Static
         /// The pass and salt of the secured preference store; changing either makes every value
         /// stored before unreadable.
         /// </summary>
-        public static string ZPlayerPrefabPass { get; } = "GalrerelTerminalPrefs";
-        public static string ZPlayerPrefabSalt { get; } = "7Qm2xV9c";
+        public static string ZPlayerPrefsPass { get; } = "GalrerelTerminalPrefs";
+        public static string ZPlayerPrefsSalt { get; } = "7Qm2xV9c";
     }
 }
