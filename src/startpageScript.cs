@@ -14,7 +14,7 @@ public class startpageScript : MonoBehaviour
     public popupScript PopupDialog;
    
     #endregion
-    #region UnknownFunctions
+    #region UnityFunctions
     private void Start()
     {
         // Runs once before any button can be pressed, so the secured preference store is set up
